@@ -29,6 +29,9 @@ namespace Ellemex.Framework.Wpf.UI {
             } catch (InvalidOperationException) {
                 // ignore (calling executable does not use elterix.wpf api, muss use local xaml file)
                 return;
+            } catch (System.IO.IOException) {
+                // ignore (strings file or its assembly cannot be found)
+                return;
             }
         }
 
