@@ -41,12 +41,13 @@ namespace Ellemex.Framework.Wpf.UI
         /// </summary>
         public AboutBox()
         {
-            // The handler is attached to the application-wide event, so the application keeps this
-            // window reachable until the finalizer or the application ends.
+            // The handler is attached to the application-wide event, so it is detached again when
+            // the window closes; otherwise the application would keep this window reachable.
             this.application = EllemexApplication.Current;
             if (this.application != null)
             {
                 this.application.UICultureChanged += this.UICultureChanged;
+                this.Closed += (sender, e) => this.application.UICultureChanged -= this.UICultureChanged;
             }
 
             this.InitializeComponent();
