@@ -182,7 +182,7 @@ namespace Ellemex.Framework.Wpf.UI
             {
                 buttonText = WpfUIGlobalDictionaryHook.Dictionary["Ellemex.Framework.Wpf.UI.HelpNotInstalled4"].ToString();
                 consoleMessage = "Ellemex.Framework.Wpf.UI.HelpNotInstalled3";
-                content = TextSource.Bbcode(TextSource.DynamicCompound(TextSource.String("[LINEBREAK][CONTENT]"), new
+                content = TextSource.Bbcode(TextSource.DynamicCompound(TextSource.String("[B][HEADER][/B][LINEBREAK][CONTENT]"), new
                         {
                             HEADER = "Ellemex.Framework.Wpf.UI.HelpNotAvailableMessageHeader",
                             CONTENT = errorTypeLocalizationId
