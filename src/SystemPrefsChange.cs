@@ -54,19 +54,19 @@ namespace Ellemex.Framework.Wpf.UI
         private void OnUserPreferenceChanged(object sender, UserPreferenceChangedEventArgs e)
         {
             bool currentHighContrast = GetSystemHCSetting();
-            bool globalHighContrast = false;
+            bool highContrastChanged = false;
 
             // SystemEvents may raise on another thread, so compare and store happen together under
             // the lock.
             lock (this)
             {
-                globalHighContrast = this.currentHighContrastSetting != currentHighContrast;
+                highContrastChanged = this.currentHighContrastSetting != currentHighContrast;
                 this.currentHighContrastSetting = currentHighContrast;
             }
 
             // High contrast is reported only on a change, while colour changes are reported on
             // every Color event.
-            if (globalHighContrast)
+            if (highContrastChanged)
             {
                 this.InformUXLibraryHC(currentHighContrast);
             }
