@@ -87,7 +87,7 @@ namespace Ellemex.Framework.Wpf.UI
 
             // Used to acquire the resource and check
             // for existance.
-            ResourceDictionary temp = new ResourceDictionary()
+            ResourceDictionary flavourDictionary = new ResourceDictionary()
             {
                 Source = new Uri("pack://application:,,,/Elterix.Wpf.UI;Component/Flavours.xaml"),
             };
@@ -98,13 +98,13 @@ namespace Ellemex.Framework.Wpf.UI
             switch (policy.GetFlavour())
             {
                 case ApplicationFlavour.Essentials:
-                    flavourResourceIconPicked = temp["EllemexEssentialsFlavourGeometry"];
+                    flavourResourceIconPicked = flavourDictionary["EllemexEssentialsFlavourGeometry"];
                     break;
                 case ApplicationFlavour.Trial:
-                    flavourResourceIconPicked = temp["EllemexTrialFlavourGeometry"];
+                    flavourResourceIconPicked = flavourDictionary["EllemexTrialFlavourGeometry"];
                     break;
                 case ApplicationFlavour.Lite:
-                    flavourResourceIconPicked = temp["EllemexLiteFlavourGeometry"];
+                    flavourResourceIconPicked = flavourDictionary["EllemexLiteFlavourGeometry"];
                     break;
                 // Expert has no icon, so nothing is merged for it.
                 case ApplicationFlavour.Expert:
