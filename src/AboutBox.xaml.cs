@@ -175,7 +175,7 @@ namespace Ellemex.Framework.Wpf.UI
             if (this.storyboardRuns)
             {
                 this.applicationDefinitionStoryboard.Pause(this);
-                this.applicationDefinitionStoryboard.Seek(this, TimeSpan.FromSeconds(0.0), System.Windows.Media.Animation.TimeSeekOrigin.BeginTime);
+                this.applicationDefinitionStoryboard.Seek(this, TimeSpan.Zero, System.Windows.Media.Animation.TimeSeekOrigin.BeginTime);
                 this.storyboardRuns = false;
             }
 
@@ -200,9 +200,9 @@ namespace Ellemex.Framework.Wpf.UI
             // Example: 10 lines give 12 seconds for the first phase, moving the text from 0 to
             // minus its full height after a 4 second pause.
             double wholeTextLineCount = this.ApplicationDefinitionTextbox.LineCount;
-            const double FirstPhaseScrollTime =
+            const double SecondsPerLine =
                 1.2; // seconds to scroll an average line upwards to start position (as estimation for time to scrol text completely upwards)
-            double firstPhaseScrollTime = wholeTextLineCount * FirstPhaseScrollTime;
+            double firstPhaseScrollTime = wholeTextLineCount * SecondsPerLine;
 
             firstPhaseAnimation.BeginTime = TimeSpan.FromSeconds(4);
             firstPhaseAnimation.Duration = TimeSpan.FromSeconds(firstPhaseScrollTime);
