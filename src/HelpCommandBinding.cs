@@ -64,8 +64,7 @@ namespace Ellemex.Framework.Wpf.UI
             // Used when the application provides no string resource for the id.
             string defaultWebLinkId = "3";
             string languageResourceId = "Ellemex.Global.HelpNotInstallWebLinkId";
-            var app = Application.Current;
-            var languageResource = app.TryFindResource(languageResourceId);
+            var languageResource = Application.Current.TryFindResource(languageResourceId);
             // Only a string resource replaces the default; other types are ignored.
             if (null != languageResource && languageResource is string)
             {
